@@ -1,0 +1,14 @@
+using System;
+using UnityEngine;
+
+namespace GoogleMobileAds.Api {
+	/// <summary>
+	/// Event data for a failed ad load, carrying the failure message.
+	/// </summary>
+	public class AdFailedToLoadEventArgs : EventArgs {
+		public string Message {
+			get;
+			set;
+		}
+	}
+}
