@@ -1,0 +1,5 @@
+/// <summary>
+/// The type of UiManager.EnumAdType.
+/// </summary>
+public enum EnumAdTypes {
+}

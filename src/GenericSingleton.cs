@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Base class of UiManager.
+/// </summary>
+public class GenericSingleton<T> : MonoBehaviour where T : Component {
+}
