@@ -16,6 +16,7 @@ public static class Host {
 	public static bool quit;
 	static SoundManager sound;
 	static GameObject[] panels;
+	static readonly TextAsset gunUpgradeData = new TextAsset (File.ReadAllText (Path.Combine (AppContext.BaseDirectory, "GunUpgradeData.txt")));
 
 	static Host () {
 		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
@@ -177,7 +178,7 @@ public static class Host {
 		gui.GunRangeValue = Make<Image> ("GunRangeValue", shop);
 		gui.GunFireRate = Make<Image> ("GunFireRate", shop);
 		panels = uipanel.Concat (gui.Environment).Concat (gui.DisplayGuns).Append (gui.NosufficentCoin).ToArray ();
-		gui.GunUpgradeData = new TextAsset (File.ReadAllText (Path.Combine (AppContext.BaseDirectory, "GunUpgradeData.txt")));
+		gui.GunUpgradeData = gunUpgradeData;
 
 		MakeButtons (uipanel [2], gui, "Pause");
 		gui.Phealth = Make<Image> ("Phealth", uipanel [2]);
@@ -216,13 +217,13 @@ public static class Host {
 		var enemy = new GameObject ("Enemy") { tag = "Enemy" };
 		Engine.Prefab (enemy);
 		levelManager.EnemyPool = Enumerable.Range (0, 10).Select (group => {
-			var spawner = Make<Wavespawner> ("EnemyGroup" + (group + 1), null);
-			spawner.gameObject.SetActive (false);
-			spawner.Wavespwanpoint = MakePoints (spawner.gameObject);
+			var groupObject = Make ("EnemyGroup" + (group + 1), null, false);
+			var spawner = groupObject.AddComponent<Wavespawner> ();
+			spawner.Wavespwanpoint = MakePoints (groupObject);
 			spawner.waves = Enumerable.Range (0, 2 + group / 4).Select (wave => new Wavespawner.Wave {
 				name = "Wave" + (wave + 1), Enemy = enemy.transform, count = 1 + group / 3 + wave, rate = 2
 			}).ToArray ();
-			return spawner.gameObject;
+			return groupObject;
 		}).ToArray ();
 	}
 
