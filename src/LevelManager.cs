@@ -11,6 +11,7 @@ public class LevelManager : MonoBehaviour {
 	public GameObject[] EnemyPool;
 	public GameObject PlayerSpawner;
 	float timeAvailable;
+	bool failCalled;
 	public float levelTimeLeft;
 	public float LevelTotalTime = 20;
 	void Awake()
@@ -53,8 +54,10 @@ public class LevelManager : MonoBehaviour {
 		levelTimeLeft = levelTimeLeft - Time.deltaTime;
 
 		// Time is counted in scaled seconds, so a pause (timeScale 0) stops the clock.
-		if ((levelTimeLeft <= 0) || (GuiManager.instance.PlayerHealth <= 0))
+		// The fail is scheduled once, on the first frame that time or health runs out.
+		if (!failCalled && ((levelTimeLeft <= 0) || (GuiManager.instance.PlayerHealth <= 0)))
 		{
+			failCalled = true;
 			Invoke("FailedwithDelayed",0.5f);
 
 		}
