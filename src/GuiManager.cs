@@ -371,6 +371,11 @@ public class GuiManager : MonoBehaviour {
 	// Change the value for upgrades
 	public void DamgeUpgrade()
 	{
+		// The gun's data row holds one value for each upgrade count, so no upgrade is sold past its
+		// last column.
+		if (PlayerPrefs.GetInt ("UpgradeDamageValue" + PlayerPrefs.GetInt ("CurrentGunIndex")) >= linesInFile [PlayerPrefs.GetInt ("CurrentGunIndex")].Split (',').Length - 1) {
+			return;
+		}
 
 		if (PlayerPrefs.GetInt ("TotalCurrency") >= PlayerPrefs.GetInt ("DamageValue" + PlayerPrefs.GetInt ("CurrentGunIndex"))) {
 
@@ -388,6 +393,9 @@ public class GuiManager : MonoBehaviour {
 
 	public void RangeUpgrade()
 	{
+		if (PlayerPrefs.GetInt ("UpgradeRangeValue" + PlayerPrefs.GetInt ("CurrentGunIndex")) >= linesInFile [PlayerPrefs.GetInt ("CurrentGunIndex") + 22].Split (',').Length - 1) {
+			return;
+		}
 		if (PlayerPrefs.GetInt ("TotalCurrency") >= PlayerPrefs.GetInt ("RangeValue" + PlayerPrefs.GetInt ("CurrentGunIndex"))) {
 
 			PlayerPrefs.SetInt ("TotalCurrency", (PlayerPrefs.GetInt ("TotalCurrency") - PlayerPrefs.GetInt ("RangeValue" + PlayerPrefs.GetInt ("CurrentGunIndex"))));
@@ -404,6 +412,9 @@ public class GuiManager : MonoBehaviour {
 
 	public void ForceUpgrade()
 	{
+		if (PlayerPrefs.GetInt ("UpgradeForceValue" + PlayerPrefs.GetInt ("CurrentGunIndex")) >= linesInFile [PlayerPrefs.GetInt ("CurrentGunIndex") + 11].Split (',').Length - 1) {
+			return;
+		}
 		if (PlayerPrefs.GetInt ("TotalCurrency") >= PlayerPrefs.GetInt ("ForceValue" + PlayerPrefs.GetInt ("CurrentGunIndex"))) {
 
 			PlayerPrefs.SetInt ("TotalCurrency", (PlayerPrefs.GetInt ("TotalCurrency") - PlayerPrefs.GetInt ("ForceValue" + PlayerPrefs.GetInt ("CurrentGunIndex"))));

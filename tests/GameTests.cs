@@ -96,6 +96,10 @@ public class GameTests {
 		screen = Run ("click nosufficientcoinexit", "click firerateButton");
 		Assert.DoesNotContain ("NosufficentCoin", screen);
 		Assert.Equal ((500, 0), (Saved ("FirerateValue0"), Saved ("TotalCurrency")));
+		// Gun 0's damage row has eight columns, so the seventh upgrade is the last one sold.
+		Menu (("TotalCurrency", 5000), ("UpgradeDamageValue0", 7));
+		Assert.Contains ("GunDamgeValue: 0.41\n", Run ("click Play", "click DamageButton"));
+		Assert.Equal ((5000, 7), (Saved ("TotalCurrency"), Saved ("UpgradeDamageValue0")));
 	}
 
 	[Fact]
