@@ -437,7 +437,11 @@ public class GuiManager : MonoBehaviour {
 
 			PlayerPrefs.SetInt ("FirerateValue" + PlayerPrefs.GetInt ("CurrentGunIndex"), PlayerPrefs.GetInt ("FirerateValue" + PlayerPrefs.GetInt ("CurrentGunIndex")) + 250);
 			PlayerPrefs.SetInt ("UpgradeFirerateValue" + PlayerPrefs.GetInt ("CurrentGunIndex"), PlayerPrefs.GetInt ("UpgradeFirerateValue" + PlayerPrefs.GetInt ("CurrentGunIndex")) + 1);
-		} 
+		} else {
+
+			NosufficentCoin.SetActive (true);
+
+		}
 
 	}
 

@@ -94,7 +94,7 @@ public class GameTests {
 		Assert.Contains ("GunDamgeValue: 0.23\n  GunForceValue: 0.28\n  GunRangeValue: 0.28", screen);
 		Assert.Contains ("NosufficentCoin", Run ("click DamageButton"));
 		screen = Run ("click nosufficientcoinexit", "click firerateButton");
-		Assert.DoesNotContain ("NosufficentCoin", screen);
+		Assert.Contains ("NosufficentCoin", screen);
 		Assert.Equal ((500, 0), (Saved ("FirerateValue0"), Saved ("TotalCurrency")));
 		// Gun 0's damage row has eight columns, so the seventh upgrade is the last one sold.
 		Menu (("TotalCurrency", 5000), ("UpgradeDamageValue0", 7));
