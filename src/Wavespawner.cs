@@ -41,7 +41,7 @@ public class Wavespawner : MonoBehaviour {
 	{
 		// While waiting, nothing else runs until the enemies are gone.
 		if (state == SpawnState.waiting) {
-			if (!EnenemyisAlive ()) {
+			if (!EnemyIsAlive ()) {
 				wavecompleted ();
 
 			} else {
@@ -77,7 +77,7 @@ public class Wavespawner : MonoBehaviour {
 
 	}
 
-	bool EnenemyisAlive()
+	bool EnemyIsAlive()
 	{
 
 		// The tag search runs at most once per second; between searches enemies are assumed alive.
@@ -97,7 +97,7 @@ public class Wavespawner : MonoBehaviour {
 		state = SpawnState.Spawing;
 
 		for (int i = 0; i < _wave.count; i++) {
-			SpawnEnenmy (_wave.Enemy);
+			SpawnEnemy (_wave.Enemy);
 			// Rate is spawns per second: a rate of 2 spawns every 0.5 s. Rate 0 gives an infinite
 			// wait.
 			yield return new WaitForSeconds (1f / _wave.rate);
@@ -108,13 +108,13 @@ public class Wavespawner : MonoBehaviour {
 		yield break;
 	}
 
-	void SpawnEnenmy(Transform _enenmy)
+	void SpawnEnemy(Transform _enemy)
 	{
 		// Integer Random.Range excludes the upper bound, so points 0–2 are used and at least three
 		// must be assigned.
 		spawnindex = Random.Range(0,3);
 
-		Instantiate (_enenmy, Wavespwanpoint [spawnindex].position , Quaternion.identity);
+		Instantiate (_enemy, Wavespwanpoint [spawnindex].position , Quaternion.identity);
 	}
 
 	void CompletewithDelayed()
