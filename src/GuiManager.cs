@@ -582,17 +582,17 @@ public class GuiManager : MonoBehaviour {
 	/// </summary>
 	public void GunDataUpgrade()
 	{
-		string[] valuesInLine1 = linesInFile[PlayerPrefs.GetInt ("CurrentGunIndex")].Split( ',');
-		string[] valuesInLine2 = linesInFile[PlayerPrefs.GetInt ("CurrentGunIndex") + 11].Split( ',');
-		string[] valuesInLine3 = linesInFile[PlayerPrefs.GetInt ("CurrentGunIndex") + 22].Split( ',');
+		string[] damageValues = linesInFile[PlayerPrefs.GetInt ("CurrentGunIndex")].Split( ',');
+		string[] forceValues = linesInFile[PlayerPrefs.GetInt ("CurrentGunIndex") + 11].Split( ',');
+		string[] rangeValues = linesInFile[PlayerPrefs.GetInt ("CurrentGunIndex") + 22].Split( ',');
 
-		Damage = int.Parse( valuesInLine1 [PlayerPrefs.GetInt ("UpgradeDamageValue" + PlayerPrefs.GetInt ("CurrentGunIndex"))]);
-		Force =  int.Parse(valuesInLine2 [PlayerPrefs.GetInt ("UpgradeForceValue" + PlayerPrefs.GetInt ("CurrentGunIndex"))]);
-		Range = int.Parse(valuesInLine3 [PlayerPrefs.GetInt ("UpgradeRangeValue" + PlayerPrefs.GetInt ("CurrentGunIndex"))]);
+		Damage = int.Parse( damageValues [PlayerPrefs.GetInt ("UpgradeDamageValue" + PlayerPrefs.GetInt ("CurrentGunIndex"))]);
+		Force =  int.Parse(forceValues [PlayerPrefs.GetInt ("UpgradeForceValue" + PlayerPrefs.GetInt ("CurrentGunIndex"))]);
+		Range = int.Parse(rangeValues [PlayerPrefs.GetInt ("UpgradeRangeValue" + PlayerPrefs.GetInt ("CurrentGunIndex"))]);
 
-		FGunDamage = int.Parse (valuesInLine1 [PlayerPrefs.GetInt ("UpgradeDamageValue" + PlayerPrefs.GetInt ("CurrentGunIndex"))]);
-		FGunForce = int.Parse (valuesInLine2[PlayerPrefs.GetInt ("UpgradeForceValue" + PlayerPrefs.GetInt ("CurrentGunIndex"))]);
-		FGunRange = float.Parse (valuesInLine3 [PlayerPrefs.GetInt ("UpgradeRangeValue" + PlayerPrefs.GetInt ("CurrentGunIndex"))]);
+		FGunDamage = int.Parse (damageValues [PlayerPrefs.GetInt ("UpgradeDamageValue" + PlayerPrefs.GetInt ("CurrentGunIndex"))]);
+		FGunForce = int.Parse (forceValues[PlayerPrefs.GetInt ("UpgradeForceValue" + PlayerPrefs.GetInt ("CurrentGunIndex"))]);
+		FGunRange = float.Parse (rangeValues [PlayerPrefs.GetInt ("UpgradeRangeValue" + PlayerPrefs.GetInt ("CurrentGunIndex"))]);
 
 		// Bars are scaled against fixed maxima: damage 100, force 1200, range 2000. A range of 500
 		// fills 0.25.
