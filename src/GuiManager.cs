@@ -215,8 +215,8 @@ public class GuiManager : MonoBehaviour {
 
 		// Written after the load starts; the async load does not finish until a later frame, so
 		// the new scene still reads this value.
-		UnityEngine.PlayerPrefs.SetInt ("ActiveLevel", Levelno);
-		Debug.Log (UnityEngine.PlayerPrefs.GetInt ("ActiveLevel"));
+		PlayerPrefs.SetInt ("ActiveLevel", Levelno);
+		Debug.Log (PlayerPrefs.GetInt ("ActiveLevel"));
 	}
 
 	public void Resume()
@@ -236,9 +236,9 @@ public class GuiManager : MonoBehaviour {
 
 		// Reaching 11 means the last level was passed, so the player goes back to the menu instead
 		// of another level.
-		UnityEngine.PlayerPrefs.SetInt ("ActiveLevel", UnityEngine.PlayerPrefs.GetInt ("ActiveLevel") + 1);
+		PlayerPrefs.SetInt ("ActiveLevel", PlayerPrefs.GetInt ("ActiveLevel") + 1);
 
-		if (UnityEngine.PlayerPrefs.GetInt ("ActiveLevel") == 11) {
+		if (PlayerPrefs.GetInt ("ActiveLevel") == 11) {
 			StartCoroutine ("LevelLoad", "MainMenu");
 		}
 
