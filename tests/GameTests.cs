@@ -6,8 +6,8 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// One test a job, driven as a player drives the example. The engine's state is static, so all
-/// tests are in this one class, which xunit runs one test at a time.
+/// One test for each thing the game does, driven as a player drives the example. The engine's
+/// state is static, so all tests are in this one class, which xunit runs one test at a time.
 /// </summary>
 public class GameTests {
 
